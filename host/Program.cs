@@ -113,7 +113,7 @@ public static class Program
             else if (c is Button button && !button.interactable) screen.Append(" (can't press)");
             else if (c is Outline) screen.Append(" (outlined)");
             else if (c is AudioSource audio && audio.mute) screen.Append(" (muted)");
-            else if (c is Animation animation && animation.playCount > 0) screen.Append(" (popped in)");
+            else if (c is Animation animation && animation.playCount > 0 && go.GetComponent<Player>() == null) screen.Append(" (popped in)");
             else if (c is Player chip)
                 screen.Append(" square=").Append(chip.GetPositionIndex()).Append(" scale=").Append(chip.transform.localScale.x.ToString(CultureInfo.InvariantCulture))
                     .Append(chip.isRotating ? " (spinning)" : "").Append(chip.isOnFinalPos ? " (finished)" : "");

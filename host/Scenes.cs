@@ -185,6 +185,7 @@ public static class Scenes
         bonus.dailyBonusRect = (RectTransform)chest.transform;
         bonus.chestOpenSprite = Art("chest open");
         bonus.chestCloseSprite = Art("chest closed");
+        chest.sprite = bonus.chestCloseSprite;
     }
 
     static readonly Vector3[] diceCorners = { new Vector3(-1.6f, -2.9f, 0f), new Vector3(-1.6f, 2.9f, 0f), new Vector3(1.6f, 2.9f, 0f), new Vector3(1.6f, -2.9f, 0f) };

@@ -871,6 +871,7 @@ public class UIManager : MonoBehaviour
     {
         // SetCurve on a clip created at runtime needs the clip to be marked legacy.
         AnimationClip clip = new AnimationClip();
+        clip.legacy = true;
 
         Keyframe[] keyframes = new Keyframe[4];
         keyframes[0] = new Keyframe(0, 0);
@@ -881,5 +882,9 @@ public class UIManager : MonoBehaviour
 
         clip.SetCurve(string.Empty, typeof(Transform), "localScale.x", curveScaleUp);
         clip.SetCurve(string.Empty, typeof(Transform), "localScale.y", curveScaleUp);
+
+        Animation anim = goAnim.GetComponent<Animation>();
+        anim.AddClip(clip, clip.name);
+        anim.Play(clip.name);
     }
 }

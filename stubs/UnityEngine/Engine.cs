@@ -57,6 +57,7 @@ namespace UnityEngine
             finally { building = false; }
             sceneName = name;
             foreach (GameObject go in live.ToArray()) AwakeObject(go);
+            StartAwoken(Behaviours());
         }
 
         internal static void RequestScene(string name)
@@ -78,12 +79,7 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
 
             MonoBehaviour[] behaviours = Behaviours();
-            foreach (MonoBehaviour mb in behaviours)
-                if (mb.awoken && !mb.started && !mb.destroyed && mb.isActiveAndEnabled)
-                {
-                    mb.started = true;
-                    Send(mb, "Start");
-                }
+            StartAwoken(behaviours);
             foreach (MonoBehaviour mb in behaviours)
                 if (mb.started && !mb.destroyed && mb.isActiveAndEnabled)
                     Send(mb, "Update");
@@ -102,6 +98,17 @@ namespace UnityEngine
             }
             Input.keysDown.Clear();
             if (pendingScene != null) LoadSceneNow(pendingScene);
+        }
+
+        /// <summary>Start, once, before a behaviour's first Update.</summary>
+        static void StartAwoken(MonoBehaviour[] behaviours)
+        {
+            foreach (MonoBehaviour mb in behaviours)
+                if (mb.awoken && !mb.started && !mb.destroyed && mb.isActiveAndEnabled)
+                {
+                    mb.started = true;
+                    Send(mb, "Start");
+                }
         }
 
         /// <summary>A touch on the object: OnMouseDown reaches it only while it is active and has an enabled BoxCollider2D.</summary>
