@@ -512,14 +512,14 @@ public class UIManager : MonoBehaviour
                     ScoreManager.instance.IncreaseCurrentScore(coins * 2);
                     scoreText.text = ScoreManager.instance.GetCurrentScore().ToString();
                 }
-                else if (winnerList[1] == 0 && !isLeft)
+                else if (!isLeft && winnerList[1] == 0)
                 {
                     scorePanel.SetActive(true);
 
                     ScoreManager.instance.IncreaseCurrentScore(coins);
                     scoreText.text = ScoreManager.instance.GetCurrentScore().ToString();
                 }
-                else if (winnerList[2] == 0 && !isLeft)
+                else if (!isLeft && winnerList[2] == 0)
                 {
                     scorePanel.SetActive(true);
 

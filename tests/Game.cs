@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -17,6 +18,9 @@ static class Game
     public static void FirstRun()
     {
         PlayerPrefs.DeleteAll();
+        // GameBoardManager's counters are static: a new start of the program begins them at zero.
+        foreach (FieldInfo field in typeof(GameBoardManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
+            field.SetValue(null, field.FieldType == typeof(int[]) ? new int[4] : field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
         Restart();
     }
 
@@ -37,7 +41,12 @@ static class Game
 
     public static string Text(string name) { return Find(name).GetComponent<Text>().text; }
 
-    public static void Wait(float seconds) { Engine.RunSeconds(seconds); }
+    /// <summary>Lets time pass; no script may have thrown meanwhile.</summary>
+    public static void Wait(float seconds)
+    {
+        Engine.RunSeconds(seconds);
+        Assert.DoesNotContain("[exception]", Output.ToString());
+    }
 
     public static bool Tap(string name)
     {
@@ -92,6 +101,12 @@ static class Game
         if (square > 0) chip.transform.position = GlobalStorage.instance.playersPathPositions[seat][square - 1];
         chip.SetBasePosition();
         return chip;
+    }
+
+    /// <summary>The square of the seat's path that lies at this point of the board.</summary>
+    public static int SquareAt(int seat, Vector3 point)
+    {
+        return Array.FindIndex(GlobalStorage.instance.playersPathPositions[seat], p => p == point) + 1;
     }
 
     /// <summary>Seeds Random so that the next throws show these faces.</summary>

@@ -192,7 +192,13 @@ namespace UnityEngine
             MethodInfo method = Method(mb.GetType(), message);
             if (method == null) return;
             try { method.Invoke(mb, null); }
-            catch (TargetInvocationException e) { throw new Exception(mb.GetType().Name + "." + message + ": " + e.InnerException.Message, e.InnerException); }
+            catch (TargetInvocationException e) { LogException(mb.GetType().Name + "." + message, e.InnerException); }
+        }
+
+        /// <summary>As in Unity, an exception in a script is logged and the frame goes on.</summary>
+        static void LogException(string where, Exception e)
+        {
+            Console.WriteLine("[exception] " + where + ": " + e.GetType().Name + ": " + e.Message);
         }
 
         // ---- Invoke ----
@@ -246,7 +252,14 @@ namespace UnityEngine
             {
                 if (!Alive(routine.owner)) break;
                 IEnumerator top = routine.stack.Peek();
-                if (!top.MoveNext())
+                bool more;
+                try { more = top.MoveNext(); }
+                catch (Exception e)
+                {
+                    LogException(routine.owner.GetType().Name + " coroutine", e);
+                    break;
+                }
+                if (!more)
                 {
                     routine.stack.Pop();
                     continue;
