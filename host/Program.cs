@@ -77,9 +77,11 @@ public static class Program
         string typeName = target.Substring(0, dot), methodName = target.Substring(dot + 1);
         Component component = Engine.Objects.SelectMany(go => go.GetComponents<Component>())
             .FirstOrDefault(c => c.GetType().Name == typeName);
-        if (component == null) throw new ArgumentException("no live " + typeName);
-        MethodInfo method = component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
-            .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == (argument == null ? 0 : 1));
+        // A class that is not a component, such as OSHookBridge, is called through its static methods.
+        Type type = component != null ? component.GetType() : typeof(MenuHandler).Assembly.GetType(typeName);
+        if (type == null) throw new ArgumentException("no live " + typeName);
+        MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public)
+            .FirstOrDefault(m => m.Name == methodName && m.IsStatic == (component == null) && m.GetParameters().Length == (argument == null ? 0 : 1));
         if (method == null) throw new ArgumentException("no public " + target + (argument == null ? "()" : "(argument)"));
         object[] values = argument == null ? null : new[] { Convert.ChangeType(argument, method.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
         method.Invoke(component, values);
