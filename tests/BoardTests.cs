@@ -276,7 +276,7 @@ public class BoardTests
     }
 
     [Fact]
-    public void OwnChipsStackOffTheProtectedSquaresAndEnemiesThereAreCaptured()
+    public void OwnChipsSharingAnUnprotectedSquareStackShrunk()
     {
         Game.FirstRun();
         Game.Board(2, 2);

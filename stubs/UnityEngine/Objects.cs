@@ -169,8 +169,6 @@ namespace UnityEngine
 
         public void Rotate(Vector3 eulers) { eulerAngles = eulerAngles + eulers; }
 
-        public void SetParent(Transform newParent) { SetParent(newParent, true); }
-
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
             Vector3 world = position;

@@ -67,9 +67,8 @@ namespace UnityEngine
     {
         List<AnimationClip> clips = new List<AnimationClip>();
 
-        /// <summary>How many times a clip was played, and the last one.</summary>
+        /// <summary>How many times a clip was played.</summary>
         public int playCount { get; private set; }
-        public string lastPlayed { get; private set; }
 
         public void AddClip(AnimationClip clip, string newName)
         {
@@ -86,7 +85,6 @@ namespace UnityEngine
         {
             if (!clips.Exists(c => c.name == animation)) return false;
             playCount++;
-            lastPlayed = animation;
             return true;
         }
 

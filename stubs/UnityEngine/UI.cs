@@ -6,7 +6,6 @@ namespace UnityEngine.UI
 {
     public class Graphic : Behaviour
     {
-        public Color color = Color.white;
         public RectTransform rectTransform { get { return (RectTransform)transform; } }
     }
 
