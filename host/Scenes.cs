@@ -42,7 +42,7 @@ public static class Scenes
 
     static Button Press(string name, Transform parent, params Type[] components)
     {
-        return UI(name, parent, new[] { typeof(Button), typeof(Image) }.Concat(components).ToArray()).GetComponent<Button>();
+        return UI(name, parent, new[] { typeof(Button) }.Concat(components).ToArray()).GetComponent<Button>();
     }
 
     static InputField Field(string name, Transform parent, string text)
@@ -99,10 +99,9 @@ public static class Scenes
         menu.imagePrefab = coin;
 
         Transform main = UI("MainPanel", canvas).transform;
-        menu.panelMain = main.gameObject;
         menu.scoreText = Label("CoinText", main, "0");
-        menu.moreCoinButtonRectTransform = (RectTransform)Press("MoreCoinButton", main).transform;
-        Image chest = Press("DailyBonusChest", main).GetComponent<Image>();
+        menu.moreCoinButtonRectTransform = Rect("MoreCoinButton", main, 0f, 0f);
+        Image chest = UI("DailyBonusChest", main, typeof(Image)).GetComponent<Image>();
 
         Transform selection = UI("SelectionPanel", canvas).transform;
         menu.panelSelectionParent = selection.gameObject;
@@ -133,9 +132,9 @@ public static class Scenes
         menu.baseRectPosition = Rect("ButtonsBase", setting, 0f, 0f);
         menu.musicStopRect = Rect("MusicButtonStop", setting, 0f, 150f);
         menu.soundStopRect = Rect("SoundButtonStop", setting, 0f, 300f);
-        menu.musicButton = Press("MusicButton", setting);
+        menu.musicButton = Press("MusicButton", setting, typeof(Image));
         menu.musicImage = menu.musicButton.GetComponent<Image>();
-        menu.soundButton = Press("SoundButton", setting);
+        menu.soundButton = Press("SoundButton", setting, typeof(Image));
         menu.soundImage = menu.soundButton.GetComponent<Image>();
         menu.musicOnSprite = Art("music on");
         menu.musicOffSprite = Art("music off");
@@ -150,7 +149,6 @@ public static class Scenes
 
         menu.comingSoonPanel = UI("ComingSoonPanel", canvas);
         menu.comingSoonPanelChild = UI("ComingSoonPopup", menu.comingSoonPanel.transform, typeof(Animation));
-        Label("Text", menu.comingSoonPanelChild.transform, "Coming soon");
 
         menu.scoreCollectionPanel = UI("CoinCollectionPanel", canvas);
         menu.scoreCollectionChildPanel = UI("CoinCollectionPopup", menu.scoreCollectionPanel.transform, typeof(Animation));
@@ -159,7 +157,6 @@ public static class Scenes
         menu.moreButton = Press("MoreButton", menu.scoreCollectionChildPanel.transform);
 
         menu.escapePanel = UI("EscapePanel", canvas);
-        Label("Text", menu.escapePanel.transform, "Do you want to exit?");
 
         menu.coinPanel = UI("CoinPanel", canvas);
         menu.coinChildPanel = UI("CoinPopup", menu.coinPanel.transform, typeof(Animation));
@@ -209,8 +206,7 @@ public static class Scenes
         storage.GtempplayerColors = new[] { g, r, b, y };
         storage.YtempplayerColors = new[] { y, b, g, r };
 
-        GameObject board = Obj("Board", null, typeof(SpriteRenderer));
-        board.GetComponent<SpriteRenderer>().sprite = Art("board");
+        GameObject board = Obj("Board", null);
         Sprite[] faces = Enumerable.Range(1, 6).Select(n => Art("dice " + n)).ToArray();
         SpriteRenderer[] dice = new SpriteRenderer[4];
         GameObject[] turnIndicators = new GameObject[4];
@@ -222,7 +218,7 @@ public static class Scenes
             GameObject tap = Obj("DiceTap" + i, null, typeof(BoxCollider2D), typeof(PlayerDiceTapHandler));
             tap.transform.position = diceCorners[i];
             tap.GetComponent<PlayerDiceTapHandler>().id = i;
-            turnIndicators[i] = Inactive(Obj("TurnIndicator" + i, null, typeof(SpriteRenderer)));
+            turnIndicators[i] = Inactive(Obj("TurnIndicator" + i, null));
             turnIndicators[i].transform.position = diceCorners[i] * 0.8f;
         }
 
@@ -231,11 +227,11 @@ public static class Scenes
         Text[] names = new Text[4], wonTexts = new Text[4];
         for (int i = 0; i < 4; i++)
         {
-            indicators[i] = UI("PlayerIndicator" + i, canvas, typeof(Image));
+            indicators[i] = UI("PlayerIndicator" + i, canvas);
             indicators[i].transform.position = indicatorCorners[i];
             Transform seat = UI("Seat" + i, canvas).transform;
             seat.position = indicatorCorners[i];
-            highlighters[i] = UI("Highlighter", seat, typeof(Image));
+            highlighters[i] = UI("Highlighter", seat);
             names[i] = Label("PlayerName", seat, "");
             wonTexts[i] = Label("WonText", seat, "");
         }
@@ -264,14 +260,14 @@ public static class Scenes
 
         ui.winPanel = UI("WinPanel", canvas);
         ui.winChildPanel = UI("WinPopup", ui.winPanel.transform, typeof(Animation));
-        ui.trophyImage = (RectTransform)UI("Trophy", ui.winChildPanel.transform, typeof(Image)).transform;
+        ui.trophyImage = Rect("Trophy", ui.winChildPanel.transform, 0f, 0f);
         ui.winnerListParent = new GameObject[4];
         for (int row = 0; row < 4; row++)
         {
             Transform rank = UI("Rank" + (row + 1), ui.winChildPanel.transform).transform;
             Label("Place", rank, (row + 1).ToString());
             Label("Name", rank, "");
-            UI("Coin", rank, typeof(Image)).GetComponent<Image>().sprite = Art("coin");
+            UI("Coin", rank, typeof(Image));
             Label("Amount", rank, "");
             Label("NotFinished", rank, "not finished");
             ui.winnerListParent[row] = rank.gameObject;
@@ -296,8 +292,8 @@ public static class Scenes
     static GameObject ChipPrefab()
     {
         GameObject chip = new GameObject("Chip", typeof(Player), typeof(BoxCollider2D), typeof(Animation));
-        Obj("Token", chip.transform, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>().sprite = Art("chip");
-        Obj("Dot", chip.transform, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>().sprite = Art("dot");
+        Obj("Token", chip.transform, typeof(SpriteRenderer));
+        Obj("Dot", chip.transform, typeof(SpriteRenderer));
         return Engine.MakePrefab(chip);
     }
 }
