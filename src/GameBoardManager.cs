@@ -44,6 +44,11 @@ public class GameBoardManager : MonoBehaviour
 		noOfPlayer = PlayerPrefs.GetInt ("NoOfPlayers");
 		gameType = PlayerPrefs.GetInt ("GameType");
 
+		// Static turn state outlives a scene load, so every game starts it afresh
+		isAnyPlayerTapped = isPlayerDiceTappable = isBeatByCurrentPlayer = isReachedOnFinalPosition = false;
+		faceSixCounter = new int[4];
+		diceSix = new int[4];
+
 
 		// For board type 2 with two players, the alternate indicators overwrite the first entries
 		// of turnIndicator. This has to happen before StartGame reads turnIndicator.

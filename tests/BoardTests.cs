@@ -276,6 +276,40 @@ public class BoardTests
     }
 
     [Fact]
+    public void SeatsOneToThreeFinishBesideTheCentreAndSpareAChipOnAStar()
+    {
+        for (int seat = 1; seat < 4; seat++)
+        {
+            Game.FirstRun();
+            Game.Board(2, 4);
+            Game.Dice(Enumerable.Repeat(2, seat).Concat(new[] { 3, 3 }).ToArray());
+            for (int before = 0; before < seat; before++)
+            {
+                Game.Tap("DiceTap" + before);
+                Game.Wait(1.3f);
+            }
+            // Seat 0's route is the board's own: its square 9 + 13 * seat is the star that is this seat's square 48.
+            Vector3 star = GlobalStorage.instance.playersPathPositions[0][(47 + 13 * seat) % 52];
+            Player enemy = Game.Place(0, 0, (47 + 13 * seat) % 52 + 1);
+            Player chip = Game.Place(seat, 0, 45);
+            Player finisher = Game.Place(seat, 1, 54);
+
+            Game.Tap("DiceTap" + seat);
+            Game.Wait(1.3f);
+            Game.Tap("P" + seat + "K1");
+            Game.Wait(1.5f);
+            Assert.True(finisher.isOnFinalPos);
+            Assert.Equal(0.35f, Math.Abs(finisher.transform.position.x) + Math.Abs(finisher.transform.position.y), 3);
+
+            Game.Tap("DiceTap" + seat);
+            Game.Wait(6f);
+            Assert.Equal(48, chip.GetPositionIndex());
+            Assert.True(chip.transform.position == star + new Vector3(-0.07f, 0f, 0f));
+            Assert.True(enemy.transform.position == star + new Vector3(0.07f, 0f, 0f));
+        }
+    }
+
+    [Fact]
     public void OwnChipsSharingAnUnprotectedSquareStackShrunk()
     {
         Game.FirstRun();
@@ -397,6 +431,35 @@ public class BoardTests
         Engine.Frame();
         Assert.Equal("MENU", Engine.sceneName);
         Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
+    public void AGameLeftWhileAChipMovesAfterASixLeavesTheNextGameClean()
+    {
+        Game.FirstRun();
+        Game.Board(2, 2);
+        Game.Place(0, 0, 10);
+        Game.Dice(6, 6, 6);
+        Game.Tap("DiceTap0");
+        Game.Wait(1.3f);
+        Game.Tap("P0K0");
+        Engine.PressKey(KeyCode.Escape);
+        UIManager.instance.Yes();
+        Engine.Frame();
+        Assert.Equal("MENU", Engine.sceneName);
+
+        Game.Board(2, 2);
+        Player chip = Game.Place(0, 0, 10);
+        Game.Tap("DiceTap0");
+        Game.Wait(1.3f);
+        Assert.True(chip.isRotating);
+        Game.Tap("P0K0");
+        Game.Wait(2f);
+        Assert.Equal(16, chip.GetPositionIndex());
+        Game.Tap("DiceTap0");
+        Game.Wait(1.3f);
+        Assert.Equal("dice 6", Face(0));
+        Assert.True(chip.isRotating);
     }
 
     [Fact]

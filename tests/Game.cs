@@ -3,7 +3,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -18,9 +17,6 @@ static class Game
     public static void FirstRun()
     {
         PlayerPrefs.DeleteAll();
-        // GameBoardManager's counters are static: a new start of the program begins them at zero.
-        foreach (FieldInfo field in typeof(GameBoardManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
-            field.SetValue(null, field.FieldType == typeof(int[]) ? new int[4] : field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
         Restart();
     }
 
