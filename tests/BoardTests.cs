@@ -289,8 +289,8 @@ public class BoardTests
                 Game.Wait(1.3f);
             }
             // Seat 0's route is the board's own: its square 9 + 13 * seat is the star that is this seat's square 48.
-            Vector3 star = GlobalStorage.instance.playersPathPositions[0][(47 + 13 * seat) % 52];
             Player enemy = Game.Place(0, 0, (47 + 13 * seat) % 52 + 1);
+            Vector3 star = enemy.transform.position;
             Player chip = Game.Place(seat, 0, 45);
             Player finisher = Game.Place(seat, 1, 54);
 
