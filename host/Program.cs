@@ -122,6 +122,7 @@ public static class Program
             else if (c is GameBoardManager)
                 screen.Append(" turn=seat ").Append(Private(c, "currentPlayerTurnIndex")).Append(" dice=").Append(Private(c, "currentDiceFace"));
         }
+        if (go.GetComponent<Player>() == null && go.transform.localScale != Vector3.one) screen.Append(" scale=").Append(go.transform.localScale.x.ToString("0.##", CultureInfo.InvariantCulture));
         if (go.transform.localRotation.eulerAngles.z != 0f) screen.Append(" turned=").Append(go.transform.localRotation.eulerAngles.z);
         if (go.tag != "Untagged") screen.Append(" #").Append(go.tag);
         screen.Append('\n');

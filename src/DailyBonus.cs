@@ -86,6 +86,7 @@ public class DailyBonus : MonoBehaviour
     private void EligibleForBonus()
     {
         Debug.Log("Welcome back, here's a prize for you!");
+        showTimeCounter = false;                                    //Nothing to count down until the next claim
         UIRectScaleAnimations(dailyBonusRect);
         magicChest.sprite = chestOpenSprite;
         text_Claiming.gameObject.SetActive(true);
@@ -251,6 +252,10 @@ public class DailyBonus : MonoBehaviour
 	public void UIRectScaleAnimations(RectTransform rectToAnimate)
 	{
 		float animateAmount = 0.2f;
+
+		// A pulse paused mid-way, or still running, is dropped and the rect rests at scale 1 first
+		LeanTween.cancel (rectToAnimate.gameObject);
+		rectToAnimate.localScale = Vector3.one;
 		
 		Vector3 finalScale = new Vector3 (rectToAnimate.localScale.x + animateAmount, rectToAnimate.localScale.y + animateAmount, rectToAnimate.localScale.z + animateAmount);
 

@@ -507,12 +507,8 @@ public class MenuHandler : MonoBehaviour
         AndroidJavaClass cls1 = new AndroidJavaClass("com.velbedex.classiclugame.KingsLu");
         cls1.CallStatic("onShowVideo");
 
-        // Coins are added as soon as the video is requested, without waiting for it to finish.
-        ScoreManager.instance.IncreaseCurrentScore(50);
-        
-        SoundsManager.instance.PlayCoinCollectionSound();
-        scoreText.text = ScoreManager.instance.GetCurrentScore().ToString();
-
+        // No coins here: RewardLudoUser adds them once the video is watched to the end, and
+        // VideoSkipped adds none.
     }
 
     /// <summary>
@@ -603,6 +599,7 @@ public class MenuHandler : MonoBehaviour
         if (panelRules.activeSelf)
         {
             panelRules.SetActive(false);
+            rulesButton.GetComponentInChildren<Text>().text = "RULES";
         }
 
         if (extraInfoPanel.activeSelf)
@@ -614,6 +611,11 @@ public class MenuHandler : MonoBehaviour
         {
             comingSoonPanel.SetActive(false);
         }
+
+        // for update and daily bonus panels
+        updateDialogPanel.SetActive(false);
+        panelUpdateDialog.SetActive(false);
+        dailyBonusPanel.SetActive(false);
     }
 
     /// <summary>
@@ -670,10 +672,10 @@ public class MenuHandler : MonoBehaviour
 
     public void RateGame()
     {
-        // This sends the share call, the same one ShareGame sends.
+        // This sends the rate call, the same one Like sends.
         SoundsManager.instance.PlayUIButtonClickSound();
         AndroidJavaClass cls = new AndroidJavaClass("com.velbedex.classiclugame.KingsLu");
-        cls.CallStatic("onShare");
+        cls.CallStatic("onRate");
     }
 
     public void ShareGame()

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 class OSHookBridge {
     public static void shareIntent(string text) {
-        var pluginClass = new AndroidJavaClass("com.kaypee.oshook.Bridge");
-        pluginClass.CallStatic("shareIntent", text);
+        using (var pluginClass = new AndroidJavaClass("com.kaypee.oshook.Bridge"))
+            pluginClass.CallStatic("shareIntent", text);
     }
 }

@@ -51,6 +51,11 @@ public static class LeanTween
             if (tween.owner == gameObject) tween.paused = true;
     }
 
+    public static void cancel(GameObject gameObject)
+    {
+        tweens.RemoveAll(tween => tween.owner == gameObject);
+    }
+
     static LTDescr Add(GameObject owner, Func<Vector3> read, Action<Vector3> write, Vector3 to, float time)
     {
         LTDescr tween = new LTDescr { owner = owner, read = read, write = write, to = to, duration = time };

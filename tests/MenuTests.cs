@@ -41,8 +41,17 @@ public class MenuTests
     public void ClaimingTheBonusAddsCoinsAndCountsDownTheNextDay()
     {
         Start();
+        Game.Wait(0.15f);
         bonus.InitializeDailyBonus();
         Assert.True(bonus.button_bonusClaim.gameObject.activeSelf);
+        // Opened again mid-pulse, the chest still pulses between 1 and 1.2 (the ease overshoots a little)
+        float largest = 0f;
+        for (int frame = 0; frame < 40; frame++)
+        {
+            Engine.Frame();
+            largest = Math.Max(largest, bonus.dailyBonusRect.localScale.x);
+        }
+        Assert.InRange(largest, 1.19f, 1.25f);
         bonus.ClaimBonus();
         Assert.Equal("400", Game.Text("CoinText"));
         Assert.Equal(400, PlayerPrefs.GetInt("ludomainscore"));
@@ -231,7 +240,7 @@ public class MenuTests
         menu.WatchVideoAd();
         bool online = Application.internetReachability != NetworkReachability.NotReachable;
         Assert.Contains(online ? "onShowVideo()" : "onShowAd()", Game.Printed());
-        Assert.Equal(online ? 350 : 300, ScoreManager.instance.GetCurrentScore());
+        Assert.Equal(300, ScoreManager.instance.GetCurrentScore());
 
         int before = ScoreManager.instance.GetCurrentScore();
         menu.RewardLudoUser();
@@ -259,7 +268,7 @@ public class MenuTests
         {
             "[android] com.velbedex.classiclugame.KingsLu.onShare()",
             "[sound] button",
-            "[android] com.velbedex.classiclugame.KingsLu.onShare()",
+            "[android] com.velbedex.classiclugame.KingsLu.onRate()",
             "[android] com.velbedex.classiclugame.KingsLu.onRate()",
             "[android] com.kaypee.oshook.Bridge.shareIntent(Play Ludo)",
         }, Game.Printed().TrimEnd().Split(Environment.NewLine));

@@ -131,7 +131,7 @@ namespace UnityEngine
     }
 
     /// <summary>The Android side is not here: a static call prints the class, method and arguments.</summary>
-    public class AndroidJavaClass
+    public class AndroidJavaClass : IDisposable
     {
         readonly string className;
 
@@ -141,5 +141,8 @@ namespace UnityEngine
         {
             Console.WriteLine("[android] " + className + "." + methodName + "(" + string.Join(", ", args) + ")");
         }
+
+        /// <summary>There is no Java reference to release here.</summary>
+        public void Dispose() { }
     }
 }
