@@ -445,7 +445,7 @@ public class GameBoardManager : MonoBehaviour
 
 	public void Anim(GameObject goAnim)										// Zoom In and Zoom out effects
 	{
-		var anim = goAnim.GetComponent<Animation>() as Animation;			// Gets Animation Component
+		var anim = goAnim.GetComponent<Animation>();						// Gets Animation Component
 
 		var anim1 = new AnimationClip ();									// Create new animation clip
 		anim1.legacy = true;

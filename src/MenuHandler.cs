@@ -408,7 +408,7 @@ public class MenuHandler : MonoBehaviour
         {
             scoreText.text = score.ToString();
             score = score - 1;
-            Image auxImage = Instantiate(imagePrefab, startRectTransform.localPosition, imagePrefab.rectTransform.localRotation) as Image;
+            Image auxImage = Instantiate(imagePrefab, startRectTransform.localPosition, imagePrefab.rectTransform.localRotation);
             auxImage.rectTransform.SetParent(parentRect, false);
             LeanTween.move(auxImage.rectTransform, stopRectTransform.localPosition, 0.2f);
             scoreCollectionText.text = i.ToString();
@@ -521,7 +521,7 @@ public class MenuHandler : MonoBehaviour
         List<Image> imgList = new List<Image>();
         for (int i = 0; i < 13; i++)
         {
-            Image auxImage = Instantiate(imagePrefab, UnityEngine.Random.insideUnitCircle * 60, imagePrefab.rectTransform.localRotation) as Image;
+            Image auxImage = Instantiate(imagePrefab, UnityEngine.Random.insideUnitCircle * 60, imagePrefab.rectTransform.localRotation);
             auxImage.rectTransform.SetParent(rewardParentPanel, false);
             imgList.Add(auxImage);
         }
@@ -551,7 +551,7 @@ public class MenuHandler : MonoBehaviour
         {
             scoreText.text = score.ToString();
             score = score + 1;
-            Image auxImage = Instantiate(imagePrefab, startAnimRect.localPosition, imagePrefab.rectTransform.localRotation) as Image;
+            Image auxImage = Instantiate(imagePrefab, startAnimRect.localPosition, imagePrefab.rectTransform.localRotation);
             auxImage.rectTransform.SetParent(rewardParentPanel, false);
             LeanTween.move(auxImage.rectTransform, stopAnimRect.localPosition, 0.2f);
             rewardCoinText.text = i.ToString();
