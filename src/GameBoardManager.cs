@@ -447,19 +447,19 @@ public class GameBoardManager : MonoBehaviour
 	{
 		var anim = goAnim.GetComponent<Animation>();						// Gets Animation Component
 
-		var anim1 = new AnimationClip ();									// Create new animation clip
-		anim1.legacy = true;
-		var animCurve = new Keyframe[3];
-		animCurve [0] = new Keyframe (0.0f, 1.0f);							// Initialize AnimationCurse
-		animCurve [1] = new Keyframe (0.05f, 1.3f);
-		animCurve [2] = new Keyframe (0.1f, 1.0f);
-		var curve = new AnimationCurve (animCurve);
+		var clip = new AnimationClip ();									// Create new animation clip
+		clip.legacy = true;
+		var keyframes = new Keyframe[3];
+		keyframes [0] = new Keyframe (0.0f, 1.0f);							// Initialize AnimationCurse
+		keyframes [1] = new Keyframe (0.05f, 1.3f);
+		keyframes [2] = new Keyframe (0.1f, 1.0f);
+		var curve = new AnimationCurve (keyframes);
 
-		anim1.SetCurve (string.Empty, typeof(Transform), "localScale.x", curve);	// Set animation curve
-		anim1.SetCurve (string.Empty, typeof(Transform), "localScale.y", curve);	// Set animation curve
+		clip.SetCurve (string.Empty, typeof(Transform), "localScale.x", curve);		// Set animation curve
+		clip.SetCurve (string.Empty, typeof(Transform), "localScale.y", curve);		// Set animation curve
 
-		anim.AddClip(anim1, anim1.name);									// Add Clip
-		anim.Play(anim1.name);												// Play animation
+		anim.AddClip(clip, clip.name);										// Add Clip
+		anim.Play(clip.name);												// Play animation
 	}
 
 	/// <summary>

@@ -611,22 +611,22 @@ public class UIManager : MonoBehaviour
                     winnerListParent[0].transform.GetChild(3).GetComponent<Text>().text = (coins * 2.5f).ToString();
                     winnerListParent[0].transform.GetChild(4).GetComponent<Text>().enabled = false;
 
-                    // x holds the three unfinished seats in seat order, not in any ranking.
-                    var x = RemainingWinners(winnerList, 4);
+                    // The three seats still playing, in seat order, not in any ranking.
+                    var unfinishedSeats = RemainingWinners(winnerList, 4);
 
-                    winnerListParent[1].transform.GetChild(1).GetComponent<Text>().text = playerNames[x[0]];
+                    winnerListParent[1].transform.GetChild(1).GetComponent<Text>().text = playerNames[unfinishedSeats[0]];
                     // These rows turn off the Image and Text components and leave the child
                     // objects active. The GameType 2 branches deactivate the children instead.
                     winnerListParent[1].transform.GetChild(2).GetComponent<Image>().enabled = false;
                     winnerListParent[1].transform.GetChild(3).GetComponent<Text>().enabled = false;
                     winnerListParent[1].transform.GetChild(4).GetComponent<Text>().enabled = true;
 
-                    winnerListParent[2].transform.GetChild(1).GetComponent<Text>().text = playerNames[x[1]];
+                    winnerListParent[2].transform.GetChild(1).GetComponent<Text>().text = playerNames[unfinishedSeats[1]];
                     winnerListParent[2].transform.GetChild(2).GetComponent<Image>().enabled = false;
                     winnerListParent[2].transform.GetChild(3).GetComponent<Text>().enabled = false;
                     winnerListParent[2].transform.GetChild(4).GetComponent<Text>().enabled = true;
 
-                    winnerListParent[3].transform.GetChild(1).GetComponent<Text>().text = playerNames[x[2]];
+                    winnerListParent[3].transform.GetChild(1).GetComponent<Text>().text = playerNames[unfinishedSeats[2]];
                     winnerListParent[3].transform.GetChild(2).GetComponent<Image>().enabled = false;
                     winnerListParent[3].transform.GetChild(3).GetComponent<Text>().enabled = false;
                     winnerListParent[3].transform.GetChild(4).GetComponent<Text>().enabled = true;
@@ -643,14 +643,14 @@ public class UIManager : MonoBehaviour
                     winnerListParent[1].transform.GetChild(3).GetComponent<Text>().text = coins.ToString();
                     winnerListParent[1].transform.GetChild(4).GetComponent<Text>().enabled = false;
 
-                    var x = RemainingWinners(winnerList, 4);
+                    var unfinishedSeats = RemainingWinners(winnerList, 4);
 
-                    winnerListParent[2].transform.GetChild(1).GetComponent<Text>().text = playerNames[x[0]];
+                    winnerListParent[2].transform.GetChild(1).GetComponent<Text>().text = playerNames[unfinishedSeats[0]];
                     winnerListParent[2].transform.GetChild(2).GetComponent<Image>().enabled = false;
                     winnerListParent[2].transform.GetChild(3).GetComponent<Text>().enabled = false;
                     winnerListParent[2].transform.GetChild(4).GetComponent<Text>().enabled = true;
 
-                    winnerListParent[3].transform.GetChild(1).GetComponent<Text>().text = playerNames[x[1]];
+                    winnerListParent[3].transform.GetChild(1).GetComponent<Text>().text = playerNames[unfinishedSeats[1]];
                     winnerListParent[3].transform.GetChild(2).GetComponent<Image>().enabled = false;
                     winnerListParent[3].transform.GetChild(3).GetComponent<Text>().enabled = false;
                     winnerListParent[3].transform.GetChild(4).GetComponent<Text>().enabled = true;
@@ -671,14 +671,14 @@ public class UIManager : MonoBehaviour
                     winnerListParent[0].transform.GetChild(3).gameObject.SetActive(false);
                     winnerListParent[0].transform.GetChild(4).GetComponent<Text>().enabled = false;
 
-                    var x = RemainingWinners(winnerList, 3);
+                    var unfinishedSeats = RemainingWinners(winnerList, 3);
 
-                    winnerListParent[1].transform.GetChild(1).GetComponent<Text>().text = playerNames[x[0]];
+                    winnerListParent[1].transform.GetChild(1).GetComponent<Text>().text = playerNames[unfinishedSeats[0]];
                     winnerListParent[1].transform.GetChild(2).gameObject.SetActive(false);
                     winnerListParent[1].transform.GetChild(3).gameObject.SetActive(false);
                     winnerListParent[1].transform.GetChild(4).GetComponent<Text>().enabled = true;
 
-                    winnerListParent[2].transform.GetChild(1).GetComponent<Text>().text = playerNames[x[1]];
+                    winnerListParent[2].transform.GetChild(1).GetComponent<Text>().text = playerNames[unfinishedSeats[1]];
                     winnerListParent[2].transform.GetChild(2).gameObject.SetActive(false);
                     winnerListParent[2].transform.GetChild(3).gameObject.SetActive(false);
                     winnerListParent[2].transform.GetChild(4).GetComponent<Text>().enabled = true;
@@ -695,19 +695,19 @@ public class UIManager : MonoBehaviour
                     winnerListParent[0].transform.GetChild(3).gameObject.SetActive(false);
                     winnerListParent[0].transform.GetChild(4).GetComponent<Text>().enabled = false;
 
-                    var x = RemainingWinners(winnerList, 4);
+                    var unfinishedSeats = RemainingWinners(winnerList, 4);
 
-                    winnerListParent[1].transform.GetChild(1).GetComponent<Text>().text = playerNames[x[0]];
+                    winnerListParent[1].transform.GetChild(1).GetComponent<Text>().text = playerNames[unfinishedSeats[0]];
                     winnerListParent[1].transform.GetChild(2).gameObject.SetActive(false);
                     winnerListParent[1].transform.GetChild(3).gameObject.SetActive(false);
                     winnerListParent[1].transform.GetChild(4).GetComponent<Text>().enabled = true;
 
-                    winnerListParent[2].transform.GetChild(1).GetComponent<Text>().text = playerNames[x[1]];
+                    winnerListParent[2].transform.GetChild(1).GetComponent<Text>().text = playerNames[unfinishedSeats[1]];
                     winnerListParent[2].transform.GetChild(2).gameObject.SetActive(false);
                     winnerListParent[2].transform.GetChild(3).gameObject.SetActive(false);
                     winnerListParent[2].transform.GetChild(4).GetComponent<Text>().enabled = true;
 
-                    winnerListParent[3].transform.GetChild(1).GetComponent<Text>().text = playerNames[x[2]];
+                    winnerListParent[3].transform.GetChild(1).GetComponent<Text>().text = playerNames[unfinishedSeats[2]];
                     winnerListParent[3].transform.GetChild(2).gameObject.SetActive(false);
                     winnerListParent[3].transform.GetChild(3).gameObject.SetActive(false);
                     winnerListParent[3].transform.GetChild(4).GetComponent<Text>().enabled = true;
@@ -726,14 +726,14 @@ public class UIManager : MonoBehaviour
                     winnerListParent[1].transform.GetChild(3).gameObject.SetActive(false);
                     winnerListParent[1].transform.GetChild(4).GetComponent<Text>().enabled = false;
 
-                    var x = RemainingWinners(winnerList, 4);
+                    var unfinishedSeats = RemainingWinners(winnerList, 4);
 
-                    winnerListParent[2].transform.GetChild(1).GetComponent<Text>().text = playerNames[x[0]];
+                    winnerListParent[2].transform.GetChild(1).GetComponent<Text>().text = playerNames[unfinishedSeats[0]];
                     winnerListParent[2].transform.GetChild(2).gameObject.SetActive(false);
                     winnerListParent[2].transform.GetChild(3).gameObject.SetActive(false);
                     winnerListParent[2].transform.GetChild(4).GetComponent<Text>().enabled = true;
 
-                    winnerListParent[3].transform.GetChild(1).GetComponent<Text>().text = playerNames[x[1]];
+                    winnerListParent[3].transform.GetChild(1).GetComponent<Text>().text = playerNames[unfinishedSeats[1]];
                     winnerListParent[3].transform.GetChild(2).gameObject.SetActive(false);
                     winnerListParent[3].transform.GetChild(3).gameObject.SetActive(false);
                     winnerListParent[3].transform.GetChild(4).GetComponent<Text>().enabled = true;
@@ -858,10 +858,10 @@ public class UIManager : MonoBehaviour
     public void UIRectScaleAnimations(RectTransform rectToAnimate)
     {
         float scaleUpValue = 2;
-        Vector3 scaleUpPos = new Vector3(rectToAnimate.localScale.x + scaleUpValue, rectToAnimate.localScale.y + scaleUpValue, rectToAnimate.localScale.z + scaleUpValue);
-        Vector3 scaleDownPos = new Vector3(rectToAnimate.localScale.x, rectToAnimate.localScale.y, rectToAnimate.localScale.z);
-        rectToAnimate.localScale = scaleUpPos;
-        LeanTween.scale(rectToAnimate, scaleDownPos, 1f).setEase(LeanTweenType.easeInOutElastic);
+        Vector3 enlargedScale = new Vector3(rectToAnimate.localScale.x + scaleUpValue, rectToAnimate.localScale.y + scaleUpValue, rectToAnimate.localScale.z + scaleUpValue);
+        Vector3 originalScale = rectToAnimate.localScale;
+        rectToAnimate.localScale = enlargedScale;
+        LeanTween.scale(rectToAnimate, originalScale, 1f).setEase(LeanTweenType.easeInOutElastic);
     }
     /// <summary>
     /// Builds a pop-in curve that goes 0, then 1.1, then 0.9, then 1 over half a second, on the x
