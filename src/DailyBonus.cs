@@ -112,14 +112,10 @@ public class DailyBonus : MonoBehaviour
     //Store the values of year, month, day, hour, minit, second as previous date
     private void SetPreviousBonusDate()
     {
-        int year, month, day, hour, minit, second;
-        System.DateTime dT = System.DateTime.Now;
+        System.DateTime now = System.DateTime.Now;
 
-        year = dT.Year;         month = dT.Month;       day = dT.Day;
-        hour = dT.Hour;         minit = dT.Minute;      second = dT.Second;
-
-        PlayerPrefs.SetInt("year", year);               PlayerPrefs.SetInt("month", month);     PlayerPrefs.SetInt("day", day);
-        PlayerPrefs.SetInt("hour", hour);               PlayerPrefs.SetInt("minit", minit);     PlayerPrefs.SetInt("second", second);
+        PlayerPrefs.SetInt("year", now.Year);           PlayerPrefs.SetInt("month", now.Month);     PlayerPrefs.SetInt("day", now.Day);
+        PlayerPrefs.SetInt("hour", now.Hour);           PlayerPrefs.SetInt("minit", now.Minute);    PlayerPrefs.SetInt("second", now.Second);
     }
 
     //Returns year(int), month(int), day(int), hour(int), minit(int), second(int)
@@ -130,8 +126,7 @@ public class DailyBonus : MonoBehaviour
 
         // Callers check HasKey("year") first. With absent keys, GetInt returns zeros and this
         // constructor would throw.
-        System.DateTime prevousDate = new System.DateTime(year, month, day, hour, minit, second);
-        return prevousDate;
+        return new System.DateTime(year, month, day, hour, minit, second);
     }
 
     //When time counter after claim, shows the remaining time till next claim

@@ -10,23 +10,19 @@ public class SingletonPersistanceClass : MonoBehaviour {
 	/// </summary>
 	void Awake(){
 		// FindGameObjectWithTag sees only active objects, so a disabled manager counts as missing.
-		GameObject soundChecker = GameObject.FindGameObjectWithTag ("sound");
-		if (soundChecker == null) {
+		if (GameObject.FindGameObjectWithTag ("sound") == null) {
 			Instantiate(soundManagerInstance);
 		}
 
-		GameObject scoreChecker = GameObject.FindGameObjectWithTag ("score");
-		if (scoreChecker == null) {			
+		if (GameObject.FindGameObjectWithTag ("score") == null) {			
 			Instantiate(scoreManagerInstance);
 		}
 
-		GameObject admobChecker = GameObject.FindGameObjectWithTag ("admob");
-		if (admobChecker == null) {			
+		if (GameObject.FindGameObjectWithTag ("admob") == null) {			
 			Instantiate(admobManagerInstance);
 		}
 
-		GameObject firebaseChecker = GameObject.FindGameObjectWithTag ("firebase");
-		if (firebaseChecker == null) {			
+		if (GameObject.FindGameObjectWithTag ("firebase") == null) {			
 			Instantiate(firebaseManagerInstance);
 		}
 
