@@ -555,11 +555,11 @@ public class UIManager : MonoBehaviour
             Image coin = Instantiate(imagePrefab, UnityEngine.Random.insideUnitCircle * 60, imagePrefab.rectTransform.localRotation);
             coin.rectTransform.SetParent(parentRect, false);
             tempCoins.Add(coin);
-        };
+        }
         for (int i = 0; i < tempCoins.Count; i++)
         {
             LeanTween.move(tempCoins[i].rectTransform, stopAnimRect.localPosition, 1f).setDestroyOnComplete(true);
-        };
+        }
         SoundsManager.instance.PlayCoinCollectionSound();
         tempCoins.Clear();
         ScoreManager.instance.IncreaseCurrentScore(200);
