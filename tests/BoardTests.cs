@@ -1,4 +1,4 @@
-// The board's jobs, through the MAIN scene as the host builds it, reached from the menu.
+// Play on the board, through the MAIN scene as the host builds it, reached from the menu.
 using System;
 using System.Linq;
 using UnityEngine;

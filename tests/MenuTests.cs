@@ -1,4 +1,4 @@
-// The menu's jobs, through the MENU scene as the host builds it.
+// Play in the menu, through the MENU scene as the host builds it.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
